@@ -47,14 +47,14 @@ public class GameTimer : MonoBehaviour {
 	}
 
 	public string TimeToString(float fTime) {
-		// Casting truncates fractions; seconds are not zero padded, so 65.7 becomes "1:5".
+		// Casting truncates fractions; seconds take two digits, so 65.7 becomes "1:05".
 		int minutes = (int)fTime / 60;
 
 		string strTime = minutes + ":";
 
 		int seconds = (int)fTime % 60;
 
-		strTime += seconds;
+		strTime += seconds.ToString("00");
 
 		return strTime;
 	}

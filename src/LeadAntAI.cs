@@ -242,6 +242,7 @@ public class LeadAntAI : AntAI {
 
 		m_bCheckpointReached = false;
 		m_bEndGame = false;
+		m_bWalkBack = false;
 		m_checkpoint = null;
 		m_v2CheckpointOffset = new Vector2(0.0f, 0.0f);
 		ReturnToStart(true);
