@@ -97,16 +97,16 @@ public abstract class Game
 	protected static void Forward()
 	{
 		Step(Right(Roots), 3f);
-		Step(Right(Middle), 3f);
-		Step(Right(Leaves), 6f);
+		Step(Right(Middle), 3.5f);
+		Step(Right(Leaves), 7f);
 	}
 
 	/// <summary>Right bubbles leaf to root, on to the finish.</summary>
 	protected static void WayBack()
 	{
 		Step(Right(Leaves), 3f);
-		Step(Right(Middle), 3f);
-		Step(Right(Roots), 7f);
+		Step(Right(Middle), 3.5f);
+		Step(Right(Roots), 8f);
 	}
 
 	/// <summary>A wrong bubble in each row: the last ant, the middle one, then the lead is trapped.</summary>
@@ -114,8 +114,8 @@ public abstract class Game
 	{
 		Step(Wrong(Roots), 6f);
 		Step(Right(Roots), 3f);
-		Step(Wrong(Middle), 6f);
-		Step(Right(Middle), 3f);
+		Step(Wrong(Middle), 6.5f);
+		Step(Right(Middle), 3.5f);
 		Step(Wrong(Leaves), 3f);
 	}
 

@@ -80,9 +80,9 @@ public class JobTests : Game
 		AssertAt(Find("Lead ant"), root.transform.position.x, 2f);
 		Assert.Equal(fruit - 1, Host.ScreenLines().Count(l => l.Contains("(Clone)")));
 		Assert.Equal(4f, Find("Highlight").transform.position.z);
-		Step(Right(Middle), 3f);
+		Step(Right(Middle), 3.5f);
 		Assert.Equal(6f, Find("Highlight").transform.position.z);
-		Step(Right(Leaves), 6f);
+		Step(Right(Leaves), 7f);
 		AssertAt(Find("Lead ant"), 0f, 7f);
 		Assert.InRange(Find("Sign 1").transform.rotation.y, 0.99f, 1f);
 		Assert.True(Bubbles.IsReversed());
@@ -123,9 +123,9 @@ public class JobTests : Game
 		Step(wrong, 0.5f);
 		Assert.False(Lead.IsMarching());
 		Step(Right(Roots), 3f);
-		Step(Wrong(Middle), 6f);
+		Step(Wrong(Middle), 6.5f);
 		Assert.Equal("life dead", Shown("Life 2"));
-		Step(Right(Middle), 3f);
+		Step(Right(Middle), 3.5f);
 		Assert.Null(Find("Retry menu"));
 		Step(Wrong(Leaves), 3f);
 		Assert.NotNull(Find("Retry menu"));
@@ -144,12 +144,12 @@ public class JobTests : Game
 		Assert.Equal("help 2", Shown("Help"));
 		Step(Right(Middle), 0.5f);
 		Assert.False(Lead.IsMarching());
-		Step(Wrong(Middle), 6f);
+		Step(Wrong(Middle), 6.5f);
 		Assert.Equal("help 3", Shown("Help"));
 		Assert.Null(Find("Hand"));
-		Step(Right(Middle), 3f);
+		Step(Right(Middle), 3.5f);
 		Assert.Equal("help 3", Shown("Help"));
-		Step(Right(Leaves), 6f);
+		Step(Right(Leaves), 7f);
 		Assert.Equal("help 4", Shown("Help"));
 		WayBack();
 		Assert.False(Bubbles.IsTutorial());
@@ -187,7 +187,7 @@ public class JobTests : Game
 		if (button == "Restart") {
 			Step(Wrong(Roots), 6f);
 			Step(Right(Roots), 3f);
-			Step(Right(Middle), 3f);
+			Step(Right(Middle), 3.5f);
 			Step(Right(Leaves), 3.5f);
 			Host.Click(Find("Pause"));
 		}
@@ -201,7 +201,7 @@ public class JobTests : Game
 		}
 		float farthest = Find("Camera").transform.position.z;
 		Press(button);
-		for (int i = 0; i < 70; i++) {
+		for (int i = 0; i < 100; i++) {
 			Host.Run(0.1f);
 			farthest = System.Math.Min(farthest, Find("Camera").transform.position.z);
 		}

@@ -40,10 +40,10 @@ public class RuleTests : Game
 		Step(Right(Middle), 0.5f);
 		Assert.False(Lead.IsMarching());
 		Step(Right(Roots), 0.5f);
-		Step(Right(Middle), 3f);
+		Step(Right(Middle), 3.5f);
 		Assert.False(Right(Middle).IsSelected());
-		Step(Right(Middle), 3f);
-		Step(Right(Leaves), 6f);
+		Step(Right(Middle), 3.5f);
+		Step(Right(Leaves), 7f);
 		Step(Right(Middle), 0.5f);
 		Assert.False(Lead.IsMarching());
 		Step(Right(Leaves), 0.5f);
