@@ -27,15 +27,14 @@ public static class Scene
 			renderer.sprite = sprite == null ? null : new Sprite(sprite);
 			return renderer;
 		}
-		GameObject Menu(string name, bool active = false) {
-			GameObject menu = Make(name, null, active);
+		GameObject Menu(string name, GameObject parent = null, bool active = false) {
+			GameObject menu = Make(name, parent, active);
 			menu.AddComponent<GUITexture>().texture = new Texture(name);
 			menu.AddComponent<AudioSource>();
 			return menu;
 		}
 		T Button<T>(string name, GameObject menu) where T : BaseButton, new() {
-			GameObject o = Menu(name, true);
-			o.transform.parent = menu == null ? null : menu.transform;
+			GameObject o = Menu(name, menu, true);
 			T button = o.AddComponent<T>();
 			button.m_acMouseEnterAudio = hover;
 			button.m_acMouseClickAudio = click;
@@ -214,8 +213,7 @@ public static class Scene
 
 		// The menus.
 		Mute_Button Mute(string name, GameObject menu, bool sound) {
-			GameObject o = Menu(name, true);
-			o.transform.parent = menu.transform;
+			GameObject o = Menu(name, menu, true);
 			Mute_Button mute = o.AddComponent<Mute_Button>();
 			mute.m_bSound = sound;
 			mute.m_bMusic = !sound;
@@ -300,7 +298,7 @@ public static class Scene
 			quit.m_gameMusic = gameMusic;
 			return quit;
 		}
-		GameObject pauseMenu = Menu("Pause menu", true);
+		GameObject pauseMenu = Menu("Pause menu", null, true);
 		Resume_Button resume = Button<Resume_Button>("Resume", pauseMenu);
 		resume.m_menu = pauseMenu;
 		resume.m_gameTimer = timer;

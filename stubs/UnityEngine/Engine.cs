@@ -7,13 +7,12 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		/// <summary>Unscaled length of the current frame, set by Host.</summary>
-		internal static float frameTime;
 		public static float timeScale = 1f;
 
+		/// <summary>Host's frame time, scaled.</summary>
 		public static float deltaTime
 		{
-			get { return frameTime * timeScale; }
+			get { return Host.FrameTime * timeScale; }
 		}
 	}
 

@@ -120,7 +120,6 @@ namespace UnityEngine
 		/// </summary>
 		private static void Frame(Action mouse)
 		{
-			Time.frameTime = FrameTime;
 			MonoBehaviour[] behaviours = scene.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
 			foreach (MonoBehaviour behaviour in behaviours.Where(b => Live(b) && !b.awoken))
 			{
