@@ -227,7 +227,7 @@ public static class Scene
 		loading.m_mainMenu = mainMenu;
 		Play_Button play = Button<Play_Button>("Play", mainMenu);
 		Play_Button tutorial = Button<Play_Button>("Tutorial", mainMenu);
-		Play_Button credits = Button<Play_Button>("Credits", mainMenu);
+		Open_Menu_Button credits = Button<Open_Menu_Button>("Credits", mainMenu);
 		Mute_Button[] mainMuteButtons = { Mute("Sound", mainMenu, true), Mute("Music", mainMenu, false) };
 		Manage(mainMenu, new BaseButton[] { play, tutorial, credits, Button<URL_Button>("More Games", mainMenu), Button<Exit_Button>("Exit", mainMenu) }, mainMuteButtons);
 
@@ -251,7 +251,7 @@ public static class Scene
 			choice.m_gameMusic = gameMusic;
 			modeButtons[i] = choice;
 		}
-		Play_Button back = Button<Play_Button>("Back", modeMenu);
+		Open_Menu_Button back = Button<Open_Menu_Button>("Back", modeMenu);
 		back.m_menu = modeMenu;
 		back.m_newMenu = mainMenu;
 		modeButtons[modes.Length] = back;
@@ -269,7 +269,7 @@ public static class Scene
 		creditsText.AddComponent<GUIText_Color>().labelColor = new Color(1f, 1f, 1f, 1f);
 		creditsText.AddComponent<AboutText>();
 		creditsText.AddComponent<CreditScroll>();
-		Play_Button creditsBack = Button<Play_Button>("Credits back", creditsMenu);
+		Open_Menu_Button creditsBack = Button<Open_Menu_Button>("Credits back", creditsMenu);
 		creditsBack.m_menu = creditsMenu;
 		creditsBack.m_newMenu = mainMenu;
 		credits.m_menu = mainMenu;

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A click here only plays the click sound and restores normal size.
+/// A click hides the menu it sits on and shows the new one. Each step is skipped when its
+/// reference is unassigned.
 /// </summary>
 public class Open_Menu_Button : BaseButton
 {
@@ -34,5 +35,11 @@ public class Open_Menu_Button : BaseButton
 
 		public override void ButtonFunctionality ()
 		{
+				if (m_menu != null) {
+						m_menu.SetActive (false);
+				}
+				if (m_newMenu != null) {
+						m_newMenu.SetActive (true);
+				}
 		}
 }

@@ -266,6 +266,7 @@ public class JobTests : Game
 	{
 		ToMainMenu();
 		Press("Credits");
+		Assert.Null(Find("Main menu"));
 		GameObject credits = Find("Credits");
 		Assert.StartsWith("Executive Producer\n\t", Text("Credits"));
 		Host.Drag(credits, 120f);
@@ -276,6 +277,7 @@ public class JobTests : Game
 		Assert.InRange(credits.transform.position.y, 0.99f, 1.21f);
 		Press("Credits back");
 		Assert.NotNull(Find("Main menu"));
+		Assert.Null(Find("Credits menu"));
 	}
 
 	[Fact]
