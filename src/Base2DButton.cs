@@ -66,6 +66,7 @@ public class Base2DButton : MonoBehaviour
 						}
 			
 						if (m_pButtonManager != null) {
+								m_pButtonManager.SelectButton (m_nButtonNumber);
 								m_pButtonManager.ButtonClicked ();
 						}
 				}

@@ -64,6 +64,9 @@ public class BaseButton : MonoBehaviour
 						}
 			
 						if (m_pButtonManager != null) {
+								// A click that lands while another button's click is pending found the
+								// selection frozen on hover, so the clicked button is selected here.
+								m_pButtonManager.SelectButton (m_nButtonNumber);
 								m_pButtonManager.ButtonClicked ();
 						} else {
 								ButtonFunctionality ();

@@ -221,7 +221,7 @@ public class PathBubble : MonoBehaviour
 
         for (int i = 0; i < m_childBubbles.Length; i++)
         {
-            m_childBubbles[i].SetAllowedForAll(true);
+            m_childBubbles[i].SetAllowedForAll(bAllowed);
         }
     }
 
@@ -471,7 +471,7 @@ public class PathBubble : MonoBehaviour
             {
                 m_number.gameObject.SetActive(false); // Make sure the text is off
                 GetComponent<SpriteRenderer>().sprite = m_spriteManager.GetShape(m_nValue); // Make the shape of the bubble down
-                transform.localScale = new Vector3(0.25f, 0.25f, 1.0f);
+                transform.localScale = new Vector3(0.3f, 0.3f, 1.0f);
             }
         }
 

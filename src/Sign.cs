@@ -58,7 +58,7 @@ public class Sign : MonoBehaviour
         }
         else
         {
-            transform.localRotation = new Quaternion(m_qOriginalRotation.x, m_qOriginalRotation.y + 90.0f, m_qOriginalRotation.z, m_qOriginalRotation.w);
+            transform.localRotation = m_qOriginalRotation * Quaternion.Euler(0.0f, 90.0f, 0.0f);
         }
     }
 }

@@ -40,6 +40,9 @@ public class JobTests : Game
 		Press("Back");
 		Assert.NotNull(Find("Play"));
 		Assert.Null(Find("Mode menu"));
+		Host.Click(Find("More Games"));
+		Press("Credits");
+		Assert.NotNull(Find("Credits menu"));
 	}
 
 	[Theory]
@@ -85,6 +88,8 @@ public class JobTests : Game
 		Step(Right(Leaves), 7f);
 		AssertAt(Find("Lead ant"), 0f, 7f);
 		Assert.InRange(Find("Sign 1").transform.rotation.y, 0.99f, 1f);
+		Find("Sign 1").GetComponent<Sign>().ResetRotation(false);
+		Assert.InRange(Find("Sign 1").transform.rotation.y, 0.70f, 0.71f);
 		Assert.True(Bubbles.IsReversed());
 		Assert.Single(Leaves, b => b.IsCorrect());
 	}

@@ -17,6 +17,7 @@ public class RuleTests : Game
 			Bubbles.ReadOption(mode);
 			string rule = Find("Rule text")?.GetComponent<TextMesh>().text;
 			foreach (PathBubble bubble in Roots.Concat(Middle).Concat(Leaves)) {
+				Assert.Equal(Roots[0].transform.localScale.x, bubble.transform.localScale.x);
 				if (mode < 2) {
 					int value = int.Parse(bubble.m_number.GetComponent<SpriteRenderer>().sprite.name);
 					Assert.InRange(value, 0, 9);
@@ -48,6 +49,17 @@ public class RuleTests : Game
 		Assert.False(Lead.IsMarching());
 		Step(Right(Leaves), 0.5f);
 		Assert.True(Lead.IsMarching());
+	}
+
+	[Fact]
+	public void ATutorialSubtreeLockedAfterAllowAllTakesNoClick()
+	{
+		StartMode("Evens", "Tutorial");
+		Bubbles.AllowAll();
+		Wrong(Roots).SetAllowedForAll(false);
+		Step(Right(Roots), 3f);
+		Step(Right(Middle), 0.5f);
+		Assert.False(Lead.IsMarching());
 	}
 
 	[Fact]

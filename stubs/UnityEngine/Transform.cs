@@ -78,6 +78,25 @@ namespace UnityEngine
 			this.z = z;
 			this.w = w;
 		}
+
+		/// <summary>
+		/// Degrees about z, then x, then y.
+		/// </summary>
+		public static Quaternion Euler(float x, float y, float z)
+		{
+			float radians = (float)System.Math.PI / 180f;
+			Num.Quaternion q = Num.Quaternion.CreateFromYawPitchRoll(y * radians, x * radians, z * radians);
+			return new Quaternion(q.X, q.Y, q.Z, q.W);
+		}
+
+		/// <summary>
+		/// Turns by b, then by a.
+		/// </summary>
+		public static Quaternion operator *(Quaternion a, Quaternion b)
+		{
+			Num.Quaternion q = new Num.Quaternion(a.x, a.y, a.z, a.w) * new Num.Quaternion(b.x, b.y, b.z, b.w);
+			return new Quaternion(q.X, q.Y, q.Z, q.W);
+		}
 	}
 
 	public struct Color
