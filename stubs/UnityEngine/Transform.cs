@@ -84,9 +84,7 @@ namespace UnityEngine
 		/// </summary>
 		public static Quaternion Euler(float x, float y, float z)
 		{
-			float radians = (float)System.Math.PI / 180f;
-			Num.Quaternion q = Num.Quaternion.CreateFromYawPitchRoll(y * radians, x * radians, z * radians);
-			return new Quaternion(q.X, q.Y, q.Z, q.W);
+			return Transform.From(Num.Quaternion.CreateFromYawPitchRoll(Transform.Radians(y), Transform.Radians(x), Transform.Radians(z)));
 		}
 
 		/// <summary>
@@ -94,8 +92,7 @@ namespace UnityEngine
 		/// </summary>
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
-			Num.Quaternion q = new Num.Quaternion(a.x, a.y, a.z, a.w) * new Num.Quaternion(b.x, b.y, b.z, b.w);
-			return new Quaternion(q.X, q.Y, q.Z, q.W);
+			return Transform.From(Transform.To(a) * Transform.To(b));
 		}
 	}
 
@@ -144,7 +141,7 @@ namespace UnityEngine
 		/// </summary>
 		public void Rotate(Vector3 eulerAngles)
 		{
-			rotation = From(To(rotation) * Num.Quaternion.CreateFromYawPitchRoll(Radians(eulerAngles.y), Radians(eulerAngles.x), Radians(eulerAngles.z)));
+			rotation = rotation * Quaternion.Euler(eulerAngles.x, eulerAngles.y, eulerAngles.z);
 		}
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
@@ -166,7 +163,7 @@ namespace UnityEngine
 			}
 		}
 
-		private static float Radians(float degrees)
+		internal static float Radians(float degrees)
 		{
 			return degrees * (float)System.Math.PI / 180f;
 		}
@@ -181,12 +178,12 @@ namespace UnityEngine
 			return new Vector3(v.X, v.Y, v.Z);
 		}
 
-		private static Num.Quaternion To(Quaternion q)
+		internal static Num.Quaternion To(Quaternion q)
 		{
 			return new Num.Quaternion(q.x, q.y, q.z, q.w);
 		}
 
-		private static Quaternion From(Num.Quaternion q)
+		internal static Quaternion From(Num.Quaternion q)
 		{
 			return new Quaternion(q.X, q.Y, q.Z, q.W);
 		}
